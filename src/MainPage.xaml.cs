@@ -177,6 +177,7 @@ namespace FMradio
         public void radioUSA_Checked(object sender, RoutedEventArgs e)
         {
             slider1.Maximum = usReg;
+            fmRadio.CurrentRegion = RadioRegion.US;
             stationValue = fmRadio.Frequency;
             if (stationValue == 0)
             {
@@ -190,6 +191,7 @@ namespace FMradio
         public void radioJapan_Checked(object sender, RoutedEventArgs e)
         {
             slider1.Maximum = japReg;
+            fmRadio.CurrentRegion = RadioRegion.Japan;
             stationValue = fmRadio.Frequency;
             if (stationValue == 0)
             {
@@ -278,6 +280,7 @@ namespace FMradio
         public void StationAdjust()
         {
             //station number adjustment
+            stationValue = Math.Round(stationValue, 1);
             if (stationValue < 100)
             {
                 stationNum.FontSize = 147;
