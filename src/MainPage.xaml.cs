@@ -104,7 +104,7 @@ namespace FMradio
             //Update frequency and Signal Strength on ticker
             SignalPower();
             stationNum.Text = fmRadio.Frequency.ToString();
-            slider1.Value = stationValue - 88.1;
+            slider1.Value = stationValue - (fmRadio.CurrentRegion == RadioRegion.Japan ? 76.1 : 87.5);
             this.LocalFMRadio.UpdateLayout();
             GC.Collect(); //garbage collect function
 

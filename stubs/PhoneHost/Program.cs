@@ -67,6 +67,7 @@ static class Program
                 case TextBox t when t.Text != "": shown = $"{t.Text} ({(t.Foreground as SolidColorBrush)?.Color})"; break;
                 case RadioButton r when r.IsChecked == true: shown = "checked"; break;
                 case ButtonBase b when !b.IsHitTestVisible: shown = "ignores taps"; break;
+                case Slider s: shown = $"{s.Value:0.0} of {s.Maximum:0.0}"; break;
                 case Storyboard s: shown = s.State.ToString(); break;
                 case Control c when c.GetType().Name == "AdControl": shown = c.Visibility.ToString(); break;
             }

@@ -66,6 +66,8 @@ namespace FMradio.Tests
             Assert.Equal(87.5, FMRadio.Instance.Frequency);
             Phone.Tap("tuneUp");
             Assert.Equal(87.6, FMRadio.Instance.Frequency);
+            Phone.Wait(1);
+            Assert.Equal(0.1, ((MainPage)Phone.Page).slider1.Value, 1);
         }
 
         [Fact]
@@ -86,6 +88,8 @@ namespace FMradio.Tests
             Assert.Equal(up, Taps("tuneUp", 146));
             Assert.Equal(Grid(899, 890), Taps("tuneDown", 10));
             Assert.Equal(89.0, FMRadio.Instance.Frequency);
+            Phone.Wait(1);
+            Assert.Equal(12.9, page.slider1.Value, 1);
             Phone.Tap("radioUSA");
             Assert.Equal(RadioRegion.US, FMRadio.Instance.CurrentRegion);
             Assert.False(page.radioJapan.IsChecked);
