@@ -29,7 +29,7 @@ namespace FMradio
         {
             InitializeComponent();
 
-            AdDuplex.AdControl adb = new AdDuplex.AdControl();
+            new AdDuplex.AdControl();
 
             Microsoft.Advertising.Mobile.UI.AdControl.TestMode = false;
 
@@ -661,19 +661,16 @@ namespace FMradio
 
         private void LocalFMRadio_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            object state = PhoneApplicationService.Current.State;
             BackKeyAction();
         }
 
         private void LocalFMRadio_LostFocus(object sender, RoutedEventArgs e)
         {
-            object state = PhoneApplicationService.Current.State;
             BackKeyAction();
         }
 
         private void LocalFMRadio_Unloaded(object sender, RoutedEventArgs e)
         {
-            object state = PhoneApplicationService.Current.State;
             BackKeyAction();
         }
 
@@ -696,7 +693,6 @@ namespace FMradio
 
         public void SettingsBt_Click(object sender, RoutedEventArgs e)
         {
-            object state = PhoneApplicationService.Current.State;
             BackKeyAction();
             this.NavigationService.Navigate(new Uri("/Settings.xaml", UriKind.Relative));
 

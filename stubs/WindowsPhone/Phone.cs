@@ -120,8 +120,6 @@ namespace Microsoft.Phone.Shell
     {
         public static PhoneApplicationService Current { get; private set; }
 
-        public IDictionary<string, object> State { get; } = new Dictionary<string, object>();
-
         public PhoneApplicationService()
         {
             Current = this;
