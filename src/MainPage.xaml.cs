@@ -679,7 +679,7 @@ namespace FMradio
             WriteableBitmap wb = new WriteableBitmap(LayoutRoot, null);
             MemoryStream ms = new MemoryStream();
             wb.SaveJpeg(ms, 200, 200, 50, 0);
-            ms.Seek(0, 0);
+            ms.Seek(0, SeekOrigin.Begin);
 
             MediaHistoryItem mhItem = new MediaHistoryItem();
             mhItem.Title = "wp7 fm radio " + stationNum.Text;
@@ -687,7 +687,7 @@ namespace FMradio
             mhItem.ImageStream = ms;
 
             MediaHistory.Instance.NowPlaying = mhItem;
-            ms.Seek(0, 0);
+            ms.Seek(0, SeekOrigin.Begin);
             MediaHistory.Instance.WriteRecentPlay(mhItem);
         }
 
