@@ -61,13 +61,13 @@ namespace FMradio.Tests
         [Fact]
         public void TuneUpWalksTheUsBandAndWrapsPast108()
         {
-            Start();
+            var page = Start();
             Assert.Equal(Grid(876, 1080).Concat(new[] { "87.5" }), Taps("tuneUp", 206));
             Assert.Equal(87.5, FMRadio.Instance.Frequency);
             Phone.Tap("tuneUp");
             Assert.Equal(87.6, FMRadio.Instance.Frequency);
             Phone.Wait(1);
-            Assert.Equal(0.1, ((MainPage)Phone.Page).slider1.Value, 1);
+            Assert.Equal(0.1, page.slider1.Value, 1);
         }
 
         [Fact]
