@@ -1,6 +1,5 @@
 using System.Windows;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.Shell;
 
 namespace FMradio
 {
@@ -11,7 +10,6 @@ namespace FMradio
 
         public App()
         {
-            new PhoneApplicationService();
             RootFrame = new PhoneApplicationFrame();
             RootVisual = RootFrame;
         }

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.Phone: pages, the frame and its navigation, the application service, the
+// Stand-in for Microsoft.Phone: pages, the frame and its navigation, the
 // launchers (mail composer, browser) and the JPEG export of a page (the renderer is a blank bitmap).
 using System;
 using System.Collections.Generic;
@@ -116,14 +116,9 @@ namespace System.Windows.Navigation
 
 namespace Microsoft.Phone.Shell
 {
+    // nothing here calls it; it holds the namespace that MainPage's using names
     public class PhoneApplicationService
     {
-        public static PhoneApplicationService Current { get; private set; }
-
-        public PhoneApplicationService()
-        {
-            Current = this;
-        }
     }
 }
 
